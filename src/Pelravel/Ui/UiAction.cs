@@ -1,0 +1,12 @@
+namespace Pelravel.Ui
+{
+    /// <summary>
+    /// Show is the default, being the zero value.
+    /// </summary>
+    public enum UiAction
+    {
+        Show,
+
+        Hide,
+    }
+}

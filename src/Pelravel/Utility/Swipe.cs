@@ -1,0 +1,59 @@
+using UnityEngine;
+
+namespace Pelravel.Utility
+{
+	public class Swipe
+	{
+		private static float MAX_DISTANCE = 20f;
+		private static float MAX_RANGE = 45f;
+		private static Vector2 dirX = new Vector2(1f, 0f);
+		private static Vector2 dirY = new Vector2(0f, 1f);
+		private static SwipeDirection direction;
+
+		public static SwipeDirection Direction
+		{
+			get
+			{
+				return direction;
+			}
+		}
+
+		public static SwipeDirection GetDirection(Vector3 startPosition, Vector3 endPosition)
+		{
+			if (Vector3.Distance(startPosition, endPosition) > MAX_DISTANCE)
+			{
+				Vector3 vector = endPosition - startPosition;
+				vector.Normalize();
+				float num = Mathf.Acos(Vector2.Dot(vector, dirX)) * 57.29578f;
+				float num2 = Mathf.Acos(Vector2.Dot(vector, dirY)) * 57.29578f;
+				if (num < MAX_RANGE)
+				{
+					SwipeDirection swipeDirection = SwipeDirection.RIGHT;
+					direction = swipeDirection;
+					return swipeDirection;
+				}
+				if (180f - num < MAX_RANGE)
+				{
+					SwipeDirection swipeDirection2 = SwipeDirection.LEFT;
+					direction = swipeDirection2;
+					return swipeDirection2;
+				}
+				if (num2 < MAX_RANGE)
+				{
+					SwipeDirection swipeDirection3 = SwipeDirection.UP;
+					direction = swipeDirection3;
+					return swipeDirection3;
+				}
+				if (180f - num2 < MAX_RANGE)
+				{
+					SwipeDirection swipeDirection4 = SwipeDirection.DOWN;
+					direction = swipeDirection4;
+					return swipeDirection4;
+				}
+			}
+			SwipeDirection swipeDirection5 = SwipeDirection.NONE;
+			direction = swipeDirection5;
+			return swipeDirection5;
+		}
+	}
+}
