@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using Pelravel.Singleton;
-using Pelravel.Analytics;
 using Pelravel.Inventory;
-using Pelravel.Claim;
 namespace Pelravel.Ads
 {
     /// <summary>

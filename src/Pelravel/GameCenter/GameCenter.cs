@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
 using Pelravel.Data;
 using Pelravel.Modals;
 using Pelravel.Utility;
@@ -10,6 +9,8 @@ using UnityEngine.SocialPlatforms;
 
 namespace Pelravel.GameCenter
 {
+    using Social = UnityEngine.Social;
+
     /// <summary>
     /// Single scene service that bridges level data to the platform's achievements and
     /// leaderboards; static members go through the first instance to wake.

@@ -5,6 +5,8 @@ using UnityEngine.EventSystems;
 
 namespace Pelravel.GameCenter
 {
+    using Social = UnityEngine.Social;
+
     /// <summary>
     /// Opens the leaderboard or achievement screen, signing in first if needed.
     /// </summary>

@@ -1,3 +1,4 @@
+using Pelravel.BonusOffer;
 using Pelravel.Data;
 using Pelravel.Inventory;
 using Pelravel.Locale;
@@ -10,9 +11,25 @@ using UnityEngine.UI;
 namespace Pelravel.Ui
 {
     /// <summary>
-    /// Keeps only the shared panel behavior; no extra fields or methods.
+    /// The game-over panel; each bonus offer on it shows only while it is available.
     /// </summary>
     public class GameOverUi : UiScenePanel
     {
+        [SerializeField] private FreeCoin freeCoin;
+        [SerializeField] private CoinVideo coinVideo;
+
+        public override void Show()
+        {
+            base.Show();
+            if (freeCoin != null)
+            {
+                freeCoin.SetActive(freeCoin.IsAvailable);
+            }
+
+            if (coinVideo != null)
+            {
+                coinVideo.SetActive(coinVideo.IsAvailable);
+            }
+        }
     }
 }

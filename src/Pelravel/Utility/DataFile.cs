@@ -34,7 +34,7 @@ namespace Pelravel.Utility
 		private static string GetPersistentFilePath(string fileDirectory, string fileName)
 		{
 			filePath.Length = 0;
-			return filePath.Append(Application.persistentDataPath).Append(fileName).ToString();
+			return filePath.Append(Application.persistentDataPath).Append(Path.DirectorySeparatorChar).Append(fileName).ToString();
 		}
 	}
 }

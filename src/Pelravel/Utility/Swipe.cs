@@ -28,30 +28,30 @@ namespace Pelravel.Utility
 				float num2 = Mathf.Acos(Vector2.Dot(vector, dirY)) * 57.29578f;
 				if (num < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection = SwipeDirection.RIGHT;
+					SwipeDirection swipeDirection = SwipeDirection.Right;
 					direction = swipeDirection;
 					return swipeDirection;
 				}
 				if (180f - num < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection2 = SwipeDirection.LEFT;
+					SwipeDirection swipeDirection2 = SwipeDirection.Left;
 					direction = swipeDirection2;
 					return swipeDirection2;
 				}
 				if (num2 < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection3 = SwipeDirection.UP;
+					SwipeDirection swipeDirection3 = SwipeDirection.Up;
 					direction = swipeDirection3;
 					return swipeDirection3;
 				}
 				if (180f - num2 < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection4 = SwipeDirection.DOWN;
+					SwipeDirection swipeDirection4 = SwipeDirection.Down;
 					direction = swipeDirection4;
 					return swipeDirection4;
 				}
 			}
-			SwipeDirection swipeDirection5 = SwipeDirection.NONE;
+			SwipeDirection swipeDirection5 = SwipeDirection.Tap;
 			direction = swipeDirection5;
 			return swipeDirection5;
 		}

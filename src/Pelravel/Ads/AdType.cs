@@ -1,0 +1,9 @@
+namespace Pelravel.Ads
+{
+    public enum AdType
+    {
+        Banner,
+        Interstitial,
+        Video
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelravel.Ads
+{
+    public interface IAds
+    {
+        void Initialize();
+        void RegisterEvents();
+        void DeregisterEvents();
+    }
+}

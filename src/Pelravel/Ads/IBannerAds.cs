@@ -1,0 +1,9 @@
+namespace Pelravel.Ads
+{
+    public interface IBannerAds
+    {
+        void InitializeBannerAds();
+        bool ShowBannerAds();
+        void HideBannerAds();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pelravel.Ads
+{
+    public interface IInterstitialAds
+    {
+        void FetchInterstitialAds();
+        bool ShowInterstitialAds();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelravel.Ads
+{
+    public interface IVideoAds
+    {
+        bool IsAvailableVideoAds { get; }
+        void InitializeVideoAds();
+        bool ShowVideoAd();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Pelravel.Inventory
+{
+    public enum AssetsType
+    {
+        Level,
+        Ball
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Pelravel.Inventory
+{
+    /// <summary>
+    /// A gem pack.
+    /// </summary>
+    [Serializable]
+    public class CurrencyAssetsItem : AssetsItem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Pelravel.Modals
+{
+	public enum CounterModalType
+	{
+		Cinema,
+		Fill,
+		Number,
+	}
+}

@@ -1,0 +1,10 @@
+namespace Pelravel.Modals
+{
+	public enum DefaultModalIconType
+	{
+		None,
+		Success,
+		Failed,
+		Warning,
+	}
+}

@@ -1,0 +1,13 @@
+namespace Pelravel.Modals
+{
+	public class DefaultModalOptions : ModalOptions
+	{
+		public DefaultModalIconType icon;
+
+		public override void Reset()
+		{
+			base.Reset();
+			icon = DefaultModalIconType.None;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Pelravel.Modals
+{
+	public interface ICounterModal
+	{
+		void Show(CounterModalOptions counterModalOptions);
+		void StartCounter();
+		void SetActive(bool b);
+	}
+}

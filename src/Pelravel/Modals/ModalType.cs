@@ -1,0 +1,8 @@
+namespace Pelravel.Modals
+{
+	public enum ModalType
+	{
+		DefaultModal,
+		CounterModal,
+	}
+}
