@@ -77,6 +77,8 @@ public static class Program
             var buttons = new[] { "Positive", "Negative", "Neutral" }.Where(b => GameObject.Find(b) != null).Select(b => $"[{b}: {Label(b + " Text")}]");
             Console.WriteLine($"dialog: {Label("Dialog Title")} | {Label("Dialog Body")} {string.Join(" ", buttons)}");
         }
+        foreach (var body in Engine.Objects.Where(g => g.activeInHierarchy && g.GetComponent<Rigidbody2D>()))
+            Console.WriteLine($"  {body.name} at x {body.transform.position.x:F2}");
         var fader = GameObject.Find("Fader");
         Console.WriteLine(fader ? $"fader: shown, alpha {fader.GetComponent<Image>().color.a:F2}" : "fader: hidden");
         if (ShareSheet.IsOpen)
