@@ -40,6 +40,27 @@ namespace Pelravel.Modals
 			counterCompleteAction = counterModalOptions.counterCompleteAction;
 		}
 
+		/// <summary>
+		/// Called every frame while shown: counts down, shows it, then completes once.
+		/// </summary>
+		public void StartCounter()
+		{
+			if (isCounterCompleted)
+				return;
+
+			counter = Mathf.Max(counter - Time.deltaTime, 0f);
+			Display();
+			if (counter <= 0f)
+			{
+				StopCounter();
+				ExecuteCounterCompletionAction();
+			}
+		}
+
+		protected virtual void Display()
+		{
+		}
+
 		public void StopCounter()
 		{
 			isCounterCompleted = true;

@@ -21,22 +21,7 @@ namespace Pelravel.Modals
 			Display();
 		}
 
-		// Called every frame while shown: the fill drains from full, then completes once.
-		public void StartCounter()
-		{
-			if (isCounterCompleted)
-				return;
-
-			counter = Mathf.Max(counter - Time.deltaTime, 0f);
-			Display();
-			if (counter <= 0f)
-			{
-				StopCounter();
-				ExecuteCounterCompletionAction();
-			}
-		}
-
-		private void Display()
+		protected override void Display()
 		{
 			fillImage.fillAmount = counter / duration;
 		}
