@@ -60,6 +60,15 @@ public class StoreTests : EngineTest
         Assert.True(On("FreeCoin"));
     }
 
+    // No network has a video ready.
+    private static void NoVideo()
+    {
+        const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Instance;
+        object net = typeof(Ads).GetField("adsNetwork", F).GetValue(Offer<Ads>());
+        foreach (var ad in new[] { Scenes.AdMob, net.GetType().GetField("appLovin", F).GetValue(net) })
+            ad.GetType().GetProperty("IsAvailableVideoAds").SetValue(ad, false);
+    }
+
     [Fact]
     public void VideoGemsOnlyForAVideoWatchedToTheEnd()
     {
@@ -74,13 +83,23 @@ public class StoreTests : EngineTest
         AdsEvents.OnUserWatchedEntireVideo(false);
         Assert.Equal(10, Inv.GetItemBalance(Gem));
 
-        // No network has a video ready: the offer stays hidden.
-        object net = typeof(Ads).GetField("adsNetwork", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Offer<Ads>());
-        foreach (var ad in new object[] { Scenes.AdMob, net.GetType().GetField("appLovin", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net) })
-            ad.GetType().GetProperty("IsAvailableVideoAds").SetValue(ad, false);
+        NoVideo();
         Click("Home", 80);
         Round();
         Assert.False(On("CoinVideo"));
+    }
+
+    [Fact]
+    public void AVideoGoneDuringTheTapSoundLeavesTheOffersTappable()
+    {
+        StartGame();
+        Round();
+        Click("CoinVideo");
+        NoVideo();
+        Engine.Frame(10);
+        Assert.True(On("CoinVideo"));
+        Click("FreeCoin");
+        Assert.Equal(10, Inv.GetItemBalance(Gem));
     }
 
     [Fact]

@@ -33,11 +33,12 @@ namespace Pelravel.BonusOffer
                 Ui.Ui.EligibleForClick = false;
                 Sound.Play(SoundType.Button, ()=>
                 {
-                    // Checked again because the video may stop being ready while the sound plays.
+                    // Clicks come back either way; the video is checked again because it may stop being
+                    // ready while the sound plays.
+                    Ui.Ui.EligibleForClick = true;
                     if (Ads.Ads.IsAvailableVideoAds)
                     {
                         SetActive(false);
-                        Ui.Ui.EligibleForClick = true;
                         Ads.Ads.ShowAds(AdType.Video, false);
                     }
                 });
