@@ -24,6 +24,8 @@ public abstract class EngineTest : IDisposable
     public void Dispose()
     {
         Engine.Reset();
+        if (Directory.Exists(dataPath))
+            Directory.Delete(dataPath, true);
     }
 
     /// <summary>
