@@ -78,7 +78,6 @@ public sealed class GameObject : Object
     }
 
     public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Engine.Tree(this, includeInactive).SelectMany(g => g.comps.OfType<T>()).ToArray();
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -105,7 +104,6 @@ public class Component : Object
     public string tag { get => gameObject.tag; set => gameObject.tag = value; }
     public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     public T GetComponent<T>() => gameObject.GetComponent<T>();
-    public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
     public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 
     // Called on the fresh copy Instantiate makes, to unshare what must not be shared.
@@ -137,9 +135,6 @@ public class MonoBehaviour : Behaviour
     internal bool started;
 
     public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-    public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-    public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.root == routine);
-    public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 }
 
 // Positions only: position = parent.position + localPosition (no rotation or scale math).
@@ -158,8 +153,6 @@ public class Transform : Component
     }
 
     public Transform parent { get => up; set => SetParent(value); }
-    public int childCount => children.Count;
-    public Transform GetChild(int index) => children[index];
 
     public void SetAsLastSibling()
     {
@@ -206,7 +199,6 @@ public sealed class WaitForSeconds : YieldInstruction
 public sealed class Coroutine : YieldInstruction
 {
     internal MonoBehaviour owner;
-    internal IEnumerator root;
     internal readonly Stack<IEnumerator> stack = new();
     internal object wait;
     internal float until;

@@ -53,7 +53,7 @@ public static class Engine
             }
             finally
             {
-                inFrame = Input.down = Input.up = false;
+                inFrame = false;
             }
             if (pendingScene != null) Load(pendingScene);
         }
@@ -110,10 +110,7 @@ public static class Engine
 
     public static void Hold(bool down)
     {
-        if (Input.held == down) return;
         Input.held = down;
-        Input.down |= down;
-        Input.up |= !down;
     }
 
     // A physics contact: triggers if either collider is a trigger, else collisions; each side gets the other's.
@@ -144,7 +141,7 @@ public static class Engine
         scenes.Clear();
         pendingScene = null;
         sceneName = "";
-        inFrame = Input.held = Input.down = Input.up = false;
+        inFrame = Input.held = false;
         Time.frameCount = 0;
         Social.Reset();
         EventSystem.current.SetSelectedGameObject(null);
@@ -272,7 +269,7 @@ public static class Engine
     // Deactivation or destruction: coroutines stop, OnDisable, and OnDestroy if it ever woke.
     private static void Finish(Component c, bool destroy)
     {
-        if (c is MonoBehaviour m) StopCoroutines(m, co => true);
+        if (c is MonoBehaviour m) StopCoroutines(m);
         if (c is Behaviour b) Disable(b);
         if (!destroy) return;
         if (c.awoken) Send(c, "OnDestroy");
@@ -327,16 +324,16 @@ public static class Engine
             Debug.LogError($"Coroutine couldn't be started because the game object '{owner.name}' is inactive (or the routine is null)!");
             return null;
         }
-        var c = new Coroutine { owner = owner, root = routine };
+        var c = new Coroutine { owner = owner };
         c.stack.Push(routine);
         coroutines.Add(c);
         Step(c);
         return c;
     }
 
-    internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+    internal static void StopCoroutines(MonoBehaviour owner)
     {
-        foreach (var c in coroutines.Where(c => ReferenceEquals(c.owner, owner) && which(c))) c.done = true;
+        foreach (var c in coroutines.Where(c => ReferenceEquals(c.owner, owner))) c.done = true;
     }
 
     // Runs a coroutine up to its next yield; a yielded enumerator runs nested, on the same steps.

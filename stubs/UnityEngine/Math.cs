@@ -11,22 +11,12 @@ public struct Vector2
 
     public static Vector2 zero => new(0, 0);
     public static Vector2 one => new(1, 1);
-    public static Vector2 up => new(0, 1);
-    public static Vector2 down => new(0, -1);
-    public static Vector2 left => new(-1, 0);
-    public static Vector2 right => new(1, 0);
     public float magnitude => (float)Math.Sqrt(x * x + y * y);
-    public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-    public void Normalize() => this = normalized;
-    public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
     public static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
     public static Vector2 Lerp(Vector2 a, Vector2 b, float t) => a + (b - a) * Mathf.Clamp01(t);
     public static Vector2 operator +(Vector2 a, Vector2 b) => new(a.x + b.x, a.y + b.y);
     public static Vector2 operator -(Vector2 a, Vector2 b) => new(a.x - b.x, a.y - b.y);
-    public static Vector2 operator -(Vector2 a) => new(-a.x, -a.y);
     public static Vector2 operator *(Vector2 a, float d) => new(a.x * d, a.y * d);
-    public static Vector2 operator *(float d, Vector2 a) => a * d;
-    public static Vector2 operator /(Vector2 a, float d) => new(a.x / d, a.y / d);
     public static bool operator ==(Vector2 a, Vector2 b) => (a - b).magnitude < 1e-5f;
     public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
     public static implicit operator Vector3(Vector2 v) => new(v.x, v.y, 0);
@@ -44,22 +34,15 @@ public struct Vector3
 
     public static Vector3 zero => new(0, 0, 0);
     public static Vector3 one => new(1, 1, 1);
-    public static Vector3 up => new(0, 1, 0);
-    public static Vector3 down => new(0, -1, 0);
-    public static Vector3 left => new(-1, 0, 0);
-    public static Vector3 right => new(1, 0, 0);
     public static Vector3 forward => new(0, 0, 1);
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
     public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
     public void Normalize() => this = normalized;
     public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-    public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
     public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => new(a.x - b.x, a.y - b.y, a.z - b.z);
-    public static Vector3 operator -(Vector3 a) => new(-a.x, -a.y, -a.z);
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-    public static Vector3 operator *(float d, Vector3 a) => a * d;
     public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
     public static bool operator ==(Vector3 a, Vector3 b) => (a - b).magnitude < 1e-5f;
     public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
@@ -103,7 +86,6 @@ public struct Color
 
     public static Color white => new(1, 1, 1);
     public static Color black => new(0, 0, 0);
-    public static Color clear => new(0, 0, 0, 0);
 
     public static Color Lerp(Color x, Color y, float t)
     {
@@ -118,33 +100,18 @@ public static class Mathf
 {
     public const float PI = (float)Math.PI;
     public const float Deg2Rad = PI / 180f;
-    public const float Rad2Deg = 180f / PI;
 
     public static float Abs(float f) => Math.Abs(f);
-    public static int Abs(int value) => Math.Abs(value);
     public static float Acos(float f) => (float)Math.Acos(f);
-    public static float Sin(float f) => (float)Math.Sin(f);
-    public static float Cos(float f) => (float)Math.Cos(f);
     public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
-    public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
     public static float Clamp01(float value) => Clamp(value, 0, 1);
-    public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-    public static float Min(float a, float b) => a < b ? a : b;
-    public static int Min(int a, int b) => a < b ? a : b;
     public static float Max(float a, float b) => a > b ? a : b;
-    public static int Max(int a, int b) => a > b ? a : b;
     public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-    public static int FloorToInt(float f) => (int)Math.Floor(f);
-    public static int RoundToInt(float f) => (int)Math.Round(f);
 }
 
 public static class Random
 {
     private static readonly System.Random rng = new();
-
-    public static int Range(int minInclusive, int maxExclusive) => maxExclusive > minInclusive ? rng.Next(minInclusive, maxExclusive) : minInclusive;
-    public static float Range(float minInclusive, float maxInclusive) => minInclusive + value * (maxInclusive - minInclusive);
-    public static float value => (float)rng.NextDouble();
 
     public static Vector2 insideUnitCircle
     {
@@ -162,5 +129,4 @@ public struct Bounds
 
     public Vector3 center { get; set; }
     public Vector3 size { get; set; }
-    public Vector3 extents => size * 0.5f;
 }

@@ -20,7 +20,6 @@ public class Collider2D : Behaviour
 public class BoxCollider2D : Collider2D
 {
     public Vector2 size = Vector2.one;
-    public Vector2 offset;
 
     public override Bounds bounds
     {
@@ -32,7 +31,7 @@ public class BoxCollider2D : Collider2D
                 sx *= t.localScale.x;
                 sy *= t.localScale.y;
             }
-            return new Bounds(transform.position + (Vector3)offset, new Vector3(Mathf.Abs(size.x * sx), Mathf.Abs(size.y * sy)));
+            return new Bounds(transform.position, new Vector3(Mathf.Abs(size.x * sx), Mathf.Abs(size.y * sy)));
         }
     }
 }
@@ -48,8 +47,6 @@ public class Collision2D
     public GameObject gameObject { get; }
 
     public Collider2D collider { get; }
-
-    public Transform transform => gameObject.transform;
 }
 
 public class Camera : Behaviour
@@ -99,25 +96,11 @@ public class AudioClip : Object
 public class AudioSource : Behaviour
 {
     public static readonly List<string> Played = new();
-    public AudioClip clip;
-    public float volume = 1f;
-    public bool mute;
-    private float end = -1f;
-
-    public bool isPlaying => Time.time + 1e-4f < end;
-
-    public void Play() => PlayOneShot(clip);
-
     public void PlayOneShot(AudioClip clip)
     {
         if (!enabled || !gameObject.activeInHierarchy)
             Debug.LogWarning("Can not play a disabled audio source");
         else if (clip != null)
-        {
             Played.Add(clip.name);
-            end = Mathf.Max(end, Time.time + clip.length);
-        }
     }
-
-    public void Stop() => end = -1f;
 }

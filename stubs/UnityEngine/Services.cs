@@ -19,11 +19,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static bool held, down, up;
+        internal static bool held;
 
         public static bool GetMouseButton(int button) => button == 0 && held;
-        public static bool GetMouseButtonDown(int button) => button == 0 && down;
-        public static bool GetMouseButtonUp(int button) => button == 0 && up;
     }
 
     public static class Screen
@@ -49,7 +47,7 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
     }
 
-    // The JSON file "playerprefs" under persistentDataPath, values tagged i:/f:/s:; read at each access, written on each change.
+    // The JSON file "playerprefs" under persistentDataPath, values tagged i:/s:; read at each access, written on each change.
     public static class PlayerPrefs
     {
         private static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs");
@@ -70,22 +68,14 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Put(key, "i:" + Str(value));
         public static int GetInt(string key, int defaultValue = 0) => Get(key, "i:") is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        public static void SetFloat(string key, float value) => Put(key, "f:" + Str(value));
-        public static float GetFloat(string key, float defaultValue = 0f) => Get(key, "f:") is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         public static void SetString(string key, string value) => Put(key, "s:" + value);
         public static string GetString(string key, string defaultValue = "") => Get(key, "s:") ?? defaultValue;
         public static bool HasKey(string key) => Load().ContainsKey(key);
         public static void DeleteKey(string key) => Put(key, null);
-        public static void DeleteAll() => File.WriteAllText(FilePath, "{}");
-
-        public static void Save()
-        {
-        }
     }
 
     public static class Debug
     {
-        public static void Log(object message) => Console.WriteLine(message);
         public static void LogWarning(object message) => Console.Error.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.Error.WriteLine("Error: " + message);
         public static void LogException(Exception exception) => Console.Error.WriteLine("Exception: " + exception);
@@ -138,9 +128,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute;
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute;
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute(string header) : Attribute;
 
@@ -152,9 +139,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class RangeAttribute(float min, float max) : Attribute;
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent(Type requiredComponent) : Attribute;
 #pragma warning restore CS9113
 }
 

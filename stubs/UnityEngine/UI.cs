@@ -12,10 +12,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => calls.Add(call);
 
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-
-        public void RemoveAllListeners() => calls.Clear();
-
         public void Invoke()
         {
             foreach (var call in calls.ToArray())
@@ -70,10 +66,6 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData
     {
-        public PointerEventData(EventSystem eventSystem = null)
-        {
-        }
-
         public Vector2 position { get; set; }
     }
 
