@@ -83,12 +83,9 @@ public class Effect
 			yield return null;
 		}
 		transform.localScale = destination;
-		try
+		if (callback != null)
 		{
 			callback();
-		}
-		catch
-		{
 		}
 	}
 

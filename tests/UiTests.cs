@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using NativeShare;
 using Pelravel.Inventory;
 using Pelravel.Modals;
@@ -77,6 +78,10 @@ public class UiTests : EngineTest
             Engine.Frame(30);
             Assert.Equal(1, done);
         }
+
+        // A counter dialog that is on before any Show waits for one.
+        new GameObject("Early Counter").AddComponent<CounterModal>();
+        Engine.Frame();
     }
 
     [Fact]
@@ -195,5 +200,11 @@ public class UiTests : EngineTest
             Engine.Frame(12);
             Assert.False(Shown("Share") || Shown("Other Sub"));
         }
+
+        // Reloading the menu's scene drops the old menu from the shared list.
+        var parents = (List<UiSubButtonParent>)typeof(UiSubButtonParent).GetField("subButtons", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        SceneManager.LoadScene("Level");
+        Engine.Frame();
+        Assert.Single(parents);
     }
 }

@@ -135,6 +135,8 @@ public class MonoBehaviour : Behaviour
     internal bool started;
 
     public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+
+    public void StopAllCoroutines() => Engine.StopCoroutines(this);
 }
 
 // Positions only: position = parent.position + localPosition (no rotation or scale math).

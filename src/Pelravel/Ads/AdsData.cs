@@ -72,6 +72,7 @@ namespace Pelravel.Ads
 
         private void OnDestroy()
         {
+            Game.OnGameStateChange -= OnGameStateChange;
             AdsEvents.OnShowAd -= OnAdShowed;
             AdsEvents.OnCloseAd -= OnAdClosed;
 

@@ -103,6 +103,9 @@ namespace Pelravel.GameCenter
 
         private void UnlockAchievements(LevelData levelData)
         {
+            if (levels.Length == 0)
+                return;
+
             // The player's level number is used as an index into the configured levels, so the two
             // numberings must line up.
             Achievement[] achievements = levels[levelData.LevelNo].Achievements;

@@ -86,9 +86,9 @@ namespace Pelravel.Modals
 
 		private void Update()
 		{
-			// Runs every frame and needs a style chosen by Show first; before that the field is
-			// null.
-			_counterModal.StartCounter();
+			// Runs every frame; nothing counts until Show has chosen a style.
+			if (_counterModal != null)
+				_counterModal.StartCounter();
 		}
 
 		public void Show(ModalOptions modalOptions)

@@ -86,7 +86,7 @@ namespace Pelravel.Ui
 
 		private void OnSelectUiItem(Item item)
 		{
-			if (lastSelectItem == null || !lastSelectItem.Id.Equals(item))
+			if (lastSelectItem == null || !lastSelectItem.Id.Equals(item.Id))
 			{
 				if (item.Id.Equals(itemId))
 				{

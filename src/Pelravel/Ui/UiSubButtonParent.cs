@@ -11,7 +11,7 @@ namespace Pelravel.Ui
         [SerializeField] private RectTransform[] subButtonRect;
         /// <summary>
         /// Shared by every instance so opening one parent can close the others; entries are added
-        /// in Awake and never removed.
+        /// in Awake and removed in OnDestroy.
         /// </summary>
         private static readonly List<UiSubButtonParent> subButtons = new List<UiSubButtonParent>();
         private Vector2[] cashedButtonsRect;
@@ -40,6 +40,7 @@ namespace Pelravel.Ui
 
         private void OnEnable()
         {
+            isOpenSubBtn = false;
             for (var i = 0; i < subButtonRect.Length; i++)
             {
                 var buttonRect = subButtonRect[i];
@@ -47,7 +48,7 @@ namespace Pelravel.Ui
                 var parentRectAnchoredPosition = parentRect.anchoredPosition;
                 var duration = 0.15f;
                 // Every enable folds the sub-buttons back to the parent over 0.15 s and hides
-                // them, starting from wherever they currently are.
+                // them, starting from wherever they currently are, and counts the parent as closed.
                 StartCoroutine(MoveRect(buttonRect, from, parentRectAnchoredPosition, duration, obj => { obj.SetActive(false); }));
             }
         }
@@ -91,6 +92,8 @@ namespace Pelravel.Ui
                 }
             }
 
+            // A fold still running would hide the sub-buttons again when it ends.
+            StopAllCoroutines();
             for (var i = 0; i < subButtonRect.Length; i++)
             {
                 subButtonRect[i].gameObject.SetActive(true);
@@ -138,6 +141,11 @@ namespace Pelravel.Ui
             // The callback runs only after the final position is set, so hiding happens at the end
             // of the move.
             callback?.Invoke(rect.gameObject);
+        }
+
+        private void OnDestroy()
+        {
+            subButtons.Remove(this);
         }
     }
 }

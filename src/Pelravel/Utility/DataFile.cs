@@ -15,9 +15,8 @@ namespace Pelravel.Utility
 			if (File.Exists(GetPersistentFilePath(fileDirectory, fileName)))
 			{
 				BinaryFormatter binaryFormatter = new BinaryFormatter();
-				FileStream fileStream = File.Open(GetPersistentFilePath(fileDirectory, fileName), FileMode.Open);
+				using FileStream fileStream = File.Open(GetPersistentFilePath(fileDirectory, fileName), FileMode.Open);
 				data = (T)binaryFormatter.Deserialize(fileStream);
-				fileStream.Close();
 				return true;
 			}
 			return false;
@@ -26,9 +25,8 @@ namespace Pelravel.Utility
 		public static void Save<T>(string fileDirectory, string fileName, T data)
 		{
 			BinaryFormatter binaryFormatter = new BinaryFormatter();
-			FileStream fileStream = File.Create(GetPersistentFilePath(fileDirectory, fileName));
+			using FileStream fileStream = File.Create(GetPersistentFilePath(fileDirectory, fileName));
 			binaryFormatter.Serialize(fileStream, data);
-			fileStream.Close();
 		}
 
 		private static string GetPersistentFilePath(string fileDirectory, string fileName)
