@@ -100,6 +100,7 @@ public static class Mathf
 {
     public const float PI = (float)Math.PI;
     public const float Deg2Rad = PI / 180f;
+    public const float Rad2Deg = 57.29578f;
 
     public static float Abs(float f) => Math.Abs(f);
     public static float Acos(float f) => (float)Math.Acos(f);

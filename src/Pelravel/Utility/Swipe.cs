@@ -24,27 +24,27 @@ namespace Pelravel.Utility
 			{
 				Vector3 vector = endPosition - startPosition;
 				vector.Normalize();
-				float num = Mathf.Acos(Vector2.Dot(vector, dirX)) * 57.29578f;
-				float num2 = Mathf.Acos(Vector2.Dot(vector, dirY)) * 57.29578f;
-				if (num < MAX_RANGE)
+				float angleToX = Mathf.Acos(Vector2.Dot(vector, dirX)) * Mathf.Rad2Deg;
+				float angleToY = Mathf.Acos(Vector2.Dot(vector, dirY)) * Mathf.Rad2Deg;
+				if (angleToX < MAX_RANGE)
 				{
 					SwipeDirection swipeDirection = SwipeDirection.Right;
 					direction = swipeDirection;
 					return swipeDirection;
 				}
-				if (180f - num < MAX_RANGE)
+				if (180f - angleToX < MAX_RANGE)
 				{
 					SwipeDirection swipeDirection2 = SwipeDirection.Left;
 					direction = swipeDirection2;
 					return swipeDirection2;
 				}
-				if (num2 < MAX_RANGE)
+				if (angleToY < MAX_RANGE)
 				{
 					SwipeDirection swipeDirection3 = SwipeDirection.Up;
 					direction = swipeDirection3;
 					return swipeDirection3;
 				}
-				if (180f - num2 < MAX_RANGE)
+				if (180f - angleToY < MAX_RANGE)
 				{
 					SwipeDirection swipeDirection4 = SwipeDirection.Down;
 					direction = swipeDirection4;
