@@ -28,32 +28,27 @@ namespace Pelravel.Utility
 				float angleToY = Mathf.Acos(Vector2.Dot(vector, dirY)) * Mathf.Rad2Deg;
 				if (angleToX < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection = SwipeDirection.Right;
-					direction = swipeDirection;
-					return swipeDirection;
+					direction = SwipeDirection.Right;
+					return direction;
 				}
 				if (180f - angleToX < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection2 = SwipeDirection.Left;
-					direction = swipeDirection2;
-					return swipeDirection2;
+					direction = SwipeDirection.Left;
+					return direction;
 				}
 				if (angleToY < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection3 = SwipeDirection.Up;
-					direction = swipeDirection3;
-					return swipeDirection3;
+					direction = SwipeDirection.Up;
+					return direction;
 				}
 				if (180f - angleToY < MAX_RANGE)
 				{
-					SwipeDirection swipeDirection4 = SwipeDirection.Down;
-					direction = swipeDirection4;
-					return swipeDirection4;
+					direction = SwipeDirection.Down;
+					return direction;
 				}
 			}
-			SwipeDirection swipeDirection5 = SwipeDirection.Tap;
-			direction = swipeDirection5;
-			return swipeDirection5;
+			direction = SwipeDirection.Tap;
+			return direction;
 		}
 	}
 }
