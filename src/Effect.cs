@@ -6,14 +6,14 @@ public class Effect
 {
 	public static IEnumerator ScaleRect(RectTransform rect, Vector3 start, Vector3 middle, Vector3 destination, float duration, Action callback = null)
 	{
-		for (float t2 = 0f; t2 < 1f; t2 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			rect.localScale = Vector3.Lerp(start, middle, t2);
+			rect.localScale = Vector3.Lerp(start, middle, t);
 			yield return null;
 		}
-		for (float t3 = 0f; t3 < 1f; t3 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			rect.localScale = Vector3.Lerp(middle, destination, t3);
+			rect.localScale = Vector3.Lerp(middle, destination, t);
 			yield return null;
 		}
 		rect.localScale = destination;
@@ -53,14 +53,14 @@ public class Effect
 
 	public static IEnumerator MoveRect(RectTransform rect, Vector2 start, Vector2 middle, Vector2 destination, float duration, Action callback = null)
 	{
-		for (float t2 = 0f; t2 < 1f; t2 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			rect.anchoredPosition = Vector3.Lerp(start, middle, t2);
+			rect.anchoredPosition = Vector3.Lerp(start, middle, t);
 			yield return null;
 		}
-		for (float t3 = 0f; t3 < 1f; t3 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			rect.anchoredPosition = Vector3.Lerp(middle, destination, t3);
+			rect.anchoredPosition = Vector3.Lerp(middle, destination, t);
 			yield return null;
 		}
 		rect.anchoredPosition = destination;
@@ -72,14 +72,14 @@ public class Effect
 
 	public static IEnumerator ScaleTransform(Transform transform, Vector3 start, Vector3 middle, Vector3 destination, float duration, Action callback = null)
 	{
-		for (float t2 = 0f; t2 < 1f; t2 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			transform.localScale = Vector3.Lerp(start, middle, t2);
+			transform.localScale = Vector3.Lerp(start, middle, t);
 			yield return null;
 		}
-		for (float t3 = 0f; t3 < 1f; t3 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			transform.localScale = Vector3.Lerp(middle, destination, t3);
+			transform.localScale = Vector3.Lerp(middle, destination, t);
 			yield return null;
 		}
 		transform.localScale = destination;
@@ -119,14 +119,14 @@ public class Effect
 
 	public static IEnumerator MoveTransform(Transform transform, Vector3 start, Vector3 middle, Vector3 destination, float duration, Action callback = null)
 	{
-		for (float t2 = 0f; t2 < 1f; t2 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			transform.position = Vector3.Lerp(start, middle, t2);
+			transform.position = Vector3.Lerp(start, middle, t);
 			yield return null;
 		}
-		for (float t3 = 0f; t3 < 1f; t3 += Time.deltaTime / duration)
+		for (float t = 0f; t < 1f; t += Time.deltaTime / duration)
 		{
-			transform.position = Vector3.Lerp(middle, destination, t3);
+			transform.position = Vector3.Lerp(middle, destination, t);
 			yield return null;
 		}
 		transform.position = destination;
